@@ -36,7 +36,11 @@ public class GenerateModule : MonoBehaviour
 
     void Start()
     {
-       
+        // generate_level draws items out of the three lists; whole copies go back afterwards so
+        // that PlayerController finds every item by name.
+        List<GameObject> up = new List<GameObject>(Clothes_Up), down = new List<GameObject>(Clothes_Down), feet = new List<GameObject>(Feet);
+        generate_level();
+        Clothes_Up = up; Clothes_Down = down; Feet = feet;
     }
    
     void Update()
@@ -83,9 +87,8 @@ public class GenerateModule : MonoBehaviour
                     pos_tmp.y = Clothes_Up[val].transform.position.y;
                      GameObject tmp_1=Instantiate(Clothes_Up[val], pos_tmp, Clothes_Up[val].transform.rotation);
                     tmp_1.name = Clothes_Up[val].name;
-                // Drawing without replacement keeps decoys distinct along the track; the list is
-                // altered for the rest of the scene, and PlayerController later looks items up in
-                // it by name.
+                // Drawing without replacement keeps decoys distinct along the track; Start puts the
+                // whole list back afterwards.
                 Clothes_Up.Remove(Clothes_Up[val]); 
             }         
         }

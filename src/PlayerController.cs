@@ -236,8 +236,7 @@ public class PlayerController : MonoBehaviour
                     actual_clothes_down = cloth_inside_down;
                 }
                 GenerateModule tmp_module= FindObjectOfType<GenerateModule>();
-                // The dropped copy comes from the generator's list, where the target item was
-                // removed; losing the target item gives null here and Instantiate fails.
+                // The dropped copy comes from the generator's list of the item's prefabs.
                 GameObject tmp= get_object_by_name_in_generate(tmp_module.Clothes_Up, actual_clothes_up.name);
                 print(tmp);
                 

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The start: loads the scene, plays the track from the lanes given and prints what the screen
+/// would show.
+/// dotnet run --project example -- [lanes] [level=N]
+/// </summary>
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        string lanes = "";
+        int level = 0;
+        foreach (string arg in args)
+        {
+            if (arg.StartsWith("level="))
+                level = int.Parse(arg.Substring(6));
+            else
+                lanes = arg;
+        }
+
+        EngineHost.Reset();
+        PlayerPrefs.SetInt("level", level);
+        DressScene s = DressScene.load();
+        EngineHost.Step();
+        Doll doll = s.game.dolls[s.game.actual_doll];
+        Console.WriteLine("doll shown: " + doll.name + ", level " + s.game.actual_doll);
+        foreach (GameObject go in EngineHost.objects.Where(g => g.activeInHierarchy && g.GetComponent<Collider>() && top(g) != s.root)
+                     .OrderBy(g => g.transform.position.z).ThenBy(g => g.transform.position.x))
+            Console.WriteLine("track: row " + DressScene.row_names[(int)Math.Round(go.transform.position.z / 10) - 1] + ", lane "
+                + (go.transform.position.x < 0 ? "L" : "R") + ": " + go.name + (go.tag.EndsWith("paint") ? " (" + go.tag + ")" : ""));
+        Console.WriteLine("shelf: " + string.Join(", ", s.shelf.transform.GetComponentsInChildren<Transform>(true).Skip(1).Select(t => t.name)));
+
+        s.run(lanes);
+        PlayerController p = s.player;
+        Console.WriteLine("wears: hair " + p.actual_hair.GetComponent<SkinnedMeshRenderer>().sharedMaterial.name + ", top " + worn(p.actual_clothes_up)
+            + ", bottom " + worn(p.actual_clothes_down) + ", shoes " + (p.actual_feet ? p.actual_feet.name : "none"));
+        Console.WriteLine("counter: " + s.counter.text);
+        Console.WriteLine("panel: " + (UiManager.instance.win_panel.activeSelf ? "win" : UiManager.instance.lose_panel.activeSelf ? "lose" : "none"));
+    }
+
+    static GameObject top(GameObject go)
+    {
+        return go.transform.parent == null ? go : top(go.transform.parent.gameObject);
+    }
+
+    static string worn(GameObject item)
+    {
+        return item.name + " (" + item.GetComponent<SkinnedMeshRenderer>().sharedMaterial.name + ")";
+    }
+}
