@@ -78,9 +78,9 @@ public class DressScene
         noad_panel.AddComponent<BindPayBtnActive>();
         remove_ad_btn = text("remove_ad_btn", noad_panel, "Remove Ads").gameObject;
         remove_ad_btn.SetActive(false);
-        ui.win_panel = panel("win_panel", "You Win!");
-        ui.lose_panel = panel("lose_panel", "You Lose!");
-        tip = panel("pay_tip", "Remove all ads for $2.99?");
+        ui.win_panel = panel("win_panel", "win_text", "You Win!");
+        ui.lose_panel = panel("lose_panel", "lose_text", "You Lose!");
+        tip = panel("pay_tip", "tip_text", "Remove all ads for $2.99?");
         pay.adbtn = remove_ad_btn;
         pay.noadtip = tip;
         counter = make("counter", canvas).AddComponent<TextMeshProUGUI>();
@@ -247,11 +247,11 @@ public class DressScene
     }
 
     // A hidden panel whose text is translated when it is shown.
-    GameObject panel(string name, string value)
+    GameObject panel(string name, string text_name, string value)
     {
         GameObject go = make(name, canvas);
         go.SetActive(false);
-        text(name.Replace("panel", "text"), go, value).gameObject.AddComponent<TranslateObject_enable>();
+        text(text_name, go, value).gameObject.AddComponent<TranslateObject_enable>();
         return go;
     }
 

@@ -2,29 +2,32 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The start: loads the scene, plays the track from the lanes given and prints what the screen
 /// would show.
-/// dotnet run --project example -- [lanes] [level=N]
+/// dotnet run --project example -- [lanes] [level=N] [lang=N]
 /// </summary>
 public static class Program
 {
     public static void Main(string[] args)
     {
         string lanes = "";
-        int level = 0;
+        int level = 0, lang = 0;
         foreach (string arg in args)
         {
             if (arg.StartsWith("level="))
                 level = int.Parse(arg.Substring(6));
+            else if (arg.StartsWith("lang="))
+                lang = int.Parse(arg.Substring(5));
             else
                 lanes = arg;
         }
 
         EngineHost.Reset();
         PlayerPrefs.SetInt("level", level);
-        DressScene s = DressScene.load();
+        DressScene s = DressScene.load(lang);
         EngineHost.Step();
         Doll doll = s.game.dolls[s.game.actual_doll];
         Console.WriteLine("doll shown: " + doll.name + ", level " + s.game.actual_doll);
@@ -40,6 +43,18 @@ public static class Program
             + ", bottom " + worn(p.actual_clothes_down) + ", shoes " + (p.actual_feet ? p.actual_feet.name : "none"));
         Console.WriteLine("counter: " + s.counter.text);
         Console.WriteLine("panel: " + (UiManager.instance.win_panel.activeSelf ? "win" : UiManager.instance.lose_panel.activeSelf ? "lose" : "none"));
+
+        foreach (Text t in s.canvas.transform.GetComponentsInChildren<Text>(true))
+            Console.WriteLine("text " + t.name + ": " + t.text + " [" + t.font.name + "]");
+        Console.WriteLine("image logo: " + s.logo.sprite.name + (s.logo.sprite == s.chinese_logo ? " (chinese)" : " (english)"));
+        Sprite play = s.play_btn.spriteState.highlightedSprite;
+        Console.WriteLine("button play, highlighted: " + play.name + (play == s.chinese_play ? " (chinese)" : " (english)"));
+        Console.WriteLine("guonei: " + shown(s.guonei) + ", its loading: " + shown(s.loading));
+    }
+
+    static string shown(GameObject go)
+    {
+        return go.activeInHierarchy ? "shown" : "hidden";
     }
 
     static GameObject top(GameObject go)

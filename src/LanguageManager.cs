@@ -62,7 +62,8 @@ public class LanguageManager : MonoBehaviour {
         int arrLen = 0;
         for (int j = 0; j < pathArr.Length; j++) {
             Object[] tempSpriteArr = Resources.LoadAll(pathArr[j], typeof(Sprite));
-            spriteArr = new Sprite[tempSpriteArr.Length];
+            // this folder's sprites go in front, the earlier folders' stay behind them
+            spriteArr = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(new Sprite[tempSpriteArr.Length], spriteArr ?? new Sprite[0]));
 
             for (int i = 0; i < tempSpriteArr.Length; i++)
             {
@@ -230,6 +231,7 @@ public class LanguageManager : MonoBehaviour {
                             tempSpState.disabledSprite = (Sprite)ht[tempKyes];
                         }
                     }
+                    tempBt.spriteState = tempSpState;
                 }
                 
             }

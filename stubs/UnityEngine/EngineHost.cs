@@ -74,7 +74,8 @@ namespace UnityEngine
         // Empties the scene, the saved prefs, the resources and the device side.
         public static void Reset()
         {
-            GameObject.all.Clear();
+            foreach (GameObject go in GameObject.all.Where(g => g.transform.parent == null).ToArray())
+                go.Kill();
             doomed.Clear();
             later.Clear();
             routines.Clear();
