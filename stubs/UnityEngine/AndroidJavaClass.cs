@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public void CallStatic(string methodName, params object[] args)
         {
-            string call = methodName + " " + string.Join(" ", args);
+            string call = (methodName + " " + string.Join(" ", args)).TrimEnd();
             calls.Add(call);
             Console.WriteLine("device: " + call);
             if (methodName == "pay")
