@@ -54,7 +54,7 @@ namespace UnityEngine
                 awoken = true;
                 Call("Awake");
             }
-            bool live = gameObject.activeInHierarchy && _enabled && !destroyed;
+            bool live = gameObject.activeInHierarchy && _enabled;
             if (live && !on)
             {
                 on = true;

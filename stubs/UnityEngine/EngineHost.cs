@@ -23,7 +23,6 @@ namespace UnityEngine
         public static void Step(float dt = 0.02f)
         {
             now += dt;
-            Time.time = (float)now;
             Time.deltaTime = dt;
             List<Behaviour> pending;
             while ((pending = Live().Where(b => !b.started).ToList()).Count > 0)

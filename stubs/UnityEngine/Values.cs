@@ -30,8 +30,6 @@ namespace UnityEngine
             float dist = Distance(current, target);
             return dist <= maxDistanceDelta || dist == 0 ? target : current + (target - current) * (maxDistanceDelta / dist);
         }
-
-        public override string ToString() { return FormattableString.Invariant($"({x:0.00}, {y:0.00}, {z:0.00})"); }
     }
 
     public struct Quaternion
@@ -89,13 +87,12 @@ namespace UnityEngine
 
         public static int Range(int minInclusive, int maxExclusive)
         {
-            return maxExclusive <= minInclusive ? minInclusive : rng.Next(minInclusive, maxExclusive);
+            return rng.Next(minInclusive, maxExclusive);
         }
     }
 
     public static class Time
     {
-        public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
     }
 
@@ -126,7 +123,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Impulse }
 
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     public class SpaceAttribute : Attribute { }

@@ -20,7 +20,7 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+        public enum Transition { None, SpriteSwap }
 
         public Transition transition;
         public SpriteState spriteState;
