@@ -223,6 +223,7 @@ public class PlayerController : MonoBehaviour
             {
                 GameObject tmp = get_object_by_name(Hand_other, actual_hand_other.name);
                 actual_hand_other.SetActive(false);
+                actual_hand_other = null;
                 tmp.GetComponent<Rigidbody>().isKinematic = false;
                 tmp.GetComponent<Rigidbody>().AddForce(new Vector3(0, 4, -4) * 0.25f, ForceMode.Impulse);
                 Destroy(tmp, 5);
