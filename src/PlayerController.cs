@@ -102,11 +102,11 @@ public class PlayerController : MonoBehaviour
        
         if(game_run)
         {
-            Vector3 TMP_vc6 = transform.position;
+            Vector3 tmp_vc = transform.position;
             // Only the lateral position is clamped; forward motion comes from the velocity set in
             // FixedUpdate.
-            TMP_vc6.x = Mathf.Clamp(TMP_vc6.x, limit_pos_min, limit_pos_max);
-            transform.position = TMP_vc6;
+            tmp_vc.x = Mathf.Clamp(tmp_vc.x, limit_pos_min, limit_pos_max);
+            transform.position = tmp_vc;
         }
 
 
@@ -141,7 +141,6 @@ public class PlayerController : MonoBehaviour
             // The worn mesh takes the pickup's material, so colour travels with the item and
             // counts in scoring.
             tmp.GetComponent<SkinnedMeshRenderer>().sharedMaterial = other.GetComponent<MeshRenderer>().sharedMaterial;
-            tmp.SetActive(true);
             tmp.SetActive(true);
 
             actual_clothes_up = tmp;
@@ -420,7 +419,7 @@ public class PlayerController : MonoBehaviour
 
     IEnumerator trigger_activng_wait()
     {
-        // Uses real-time waits, so the window is 0.5 s of scaled game time.
+        // WaitForSeconds counts scaled game time, so the window is 0.5 s of game time.
         trigger_active = false;
         yield return new WaitForSeconds(0.5f);
         trigger_active = true;
