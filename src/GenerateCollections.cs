@@ -11,7 +11,7 @@ public class GenerateCollections : MonoBehaviour {
 
         for (int i = 0; i < player_script.Hand_other.Length; i++)
         {
-            GameObject nuevo = GameObject.Instantiate(model_ex,transform) as GameObject;
+            GameObject nuevo = GameObject.Instantiate(model_ex,transform);
 
             nuevo.name =  player_script.Hand_other[i].name;
 
