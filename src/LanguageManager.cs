@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 using UnityEngine.UI;
 
 public class LanguageManager : MonoBehaviour {
@@ -59,15 +60,13 @@ public class LanguageManager : MonoBehaviour {
 
         string[] pathArr = new string[] { "chinese/Textures", "chinese/Textures/LevelIcon" ,"chinese/UI 2.0","chinese/UI 2.0/2.0" };
 
-        int arrLen = 0;
         for (int j = 0; j < pathArr.Length; j++) {
             Object[] tempSpriteArr = Resources.LoadAll(pathArr[j], typeof(Sprite));
             // this folder's sprites go in front, the earlier folders' stay behind them
-            spriteArr = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(new Sprite[tempSpriteArr.Length], spriteArr ?? new Sprite[0]));
+            spriteArr = new Sprite[tempSpriteArr.Length].Concat(spriteArr ?? new Sprite[0]).ToArray();
 
             for (int i = 0; i < tempSpriteArr.Length; i++)
             {
-                arrLen++;
                 spriteArr[i] = (Sprite)tempSpriteArr[i];
                 string keys = spriteArr[i].name;
                 if (!ht.ContainsKey(keys))
